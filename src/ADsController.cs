@@ -34,6 +34,7 @@ public class ADsController : MonoBehaviour {
 		// Static coroutine host for the static Show methods. This Start must run before any ShowAd
 		// call.
 		m_mono = this;
+		DontDestroyOnLoad(gameObject);
 		Advertisement.Initialize("YOUR_GAME_ID", false); 
 		Application.LoadLevel("mainMenu");
 	}

@@ -32,9 +32,8 @@ public class GameExitController : MonoBehaviour
             }
             if (this.RectChek(this.noField.guiTexture.pixelInset, touch.position) && touch.phase == TouchPhase.Began)
             {
-                // An empty menuState matches no case in GameMenuController, so the menu stays open
-                // without handling touches.
-                this.menuController.menuState = string.Empty;
+                // "main" is the pause menu's idle state: it closes this window and shows the buttons.
+                this.menuController.menuState = "main";
             }
         }
     }

@@ -4,6 +4,7 @@ using UnityEngine;
 public class LoadSettings : MonoBehaviour {
 
 	void Start () {
+		Options.onUpdateEvent.AddListener(UpdateSettings);
 		//Если настроек не обнаружено, то задаём базовые
 		if(PlayerPrefs.GetString("Sound").Equals(string.Empty)){
 			PlayerPrefs.SetFloat("Control",0.5f);
@@ -23,6 +24,10 @@ public class LoadSettings : MonoBehaviour {
 			else
 					_audio.volume = 0;
 		}
+	}
+
+	void OnDestroy () {
+		Options.onUpdateEvent.RemoveListener(UpdateSettings);
 	}
 
 	//Рефреш настроек по громкости

@@ -22,7 +22,7 @@ public class MainGUIController : MonoBehaviour {
     private Vector2 stickPosition;
 	private Vector2 stickUpdatePosition;
 	private Vector2 stickSmoothPosition; 
-	private Vector2 lookUpdatePosition;	
+	public Vector2 lookUpdatePosition;	
 	private int stickFingerId = -1;
 	private int lookFingerId = -1;
     private int shootFingerId = -1;
@@ -49,6 +49,12 @@ public class MainGUIController : MonoBehaviour {
 		// Stored Control is 0..1, so look sensitivity runs 0.5..1.5, default 0.5 when nothing is
 		// saved.
 		settingsFloat = 0.5f + PlayerPrefs.GetFloat("Control");
+		Options.onUpdateEvent.AddListener(UpdateSettings);
+	}
+
+	void OnDestroy ()
+	{
+		Options.onUpdateEvent.RemoveListener(UpdateSettings);
 	}
 	
 	void Update () 
@@ -81,6 +87,28 @@ public class MainGUIController : MonoBehaviour {
 				{
 					lookFingerId = -1;
 				}
+			}
+
+			// Стрельба держится, пока палец, начавший касание на кнопке, не отпущен
+			if(RectChek(shootButton.pixelInset, touch.position) && touch.phase == TouchPhase.Began)
+			{
+				shootFingerId = touch.fingerId;
+			}
+			if(touch.fingerId == shootFingerId)
+			{
+				shoot = touch.phase != TouchPhase.Ended;
+				if(touch.phase == TouchPhase.Ended)
+				{
+					shootFingerId = -1;
+				}
+			}
+			if(RectChek(reloadButton.pixelInset, touch.position) && touch.phase == TouchPhase.Began)
+			{
+				reload = true;
+			}
+			if(RectChek(snipeButton.pixelInset, touch.position) && touch.phase == TouchPhase.Began)
+			{
+				SetSnipe();
 			}
         }
 

@@ -11,7 +11,9 @@ public class ShootController : MonoBehaviour {
 
 	private SoundsController sounds;
 
-	private GunType gunType;
+	public static ShootController Instance { get; private set; }
+
+	public GunType gunType;
 	private GunMove gunMove;
 	
 	private GunAnimationsController gunAnim;
@@ -58,10 +60,14 @@ public class ShootController : MonoBehaviour {
 		textMaxCharges = GameObject.FindGameObjectWithTag("GunMaxCharges").GetComponent<Text>();
 		
 		gunType = GetComponent<GunType> ();
+		Instance = this;
 		gunMove = GetComponent<GunMove> ();
 
 		// Starts out not reloading. isReloaded false means a manual reload is in progress.
 		isReloaded = true;
+		// Charges saved by the menu or the last level; the inspector values stay where none are saved.
+		currenChargeCount = PlayerPrefs.GetInt("CurrentCharges", currenChargeCount);
+		maxCharges = PlayerPrefs.GetInt("MaxCharges", maxCharges);
 		textMaxCharges.text = "/"+maxCharges;
 		textCurrentCharges.text = currenChargeCount.ToString();
 		// Layer 13 is left out of the shot raycast through ~layarMask.

@@ -91,8 +91,8 @@ public class UIJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
 		rectTransform.localPosition = Vector3.Lerp(rectTransform.localPosition, needPos, joySmooth * Time.deltaTime);
 		
 		// Screen y maps to world z; length is distance/maxJoyPos, 0..1, independent of the
-		// smoothing.
-		CurrentValue = new Vector3(direction.x, 0, direction.y) * (distance/maxJoyPos);
+		// smoothing. The joy buttons add their forward or back step.
+		CurrentValue = new Vector3(direction.x, 0, direction.y) * (distance/maxJoyPos) + new Vector3(0, 0, joyButtonsValue);
 	}
 	
 	void Start()
