@@ -93,6 +93,12 @@ namespace UnityEngine
             LoadPending();
         }
 
+        /// <summary>Sends a message with its argument to every live behaviour.</summary>
+        public static void Broadcast(string message, object value)
+        {
+            foreach (MonoBehaviour m in Live()) Send(m, message, new[] { value });
+        }
+
         static IEnumerable<MonoBehaviour> Live() => objects.ToArray().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).Where(m => m.enabled && m.awoken).ToArray();
 
@@ -202,11 +208,12 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray())
                 if (!g.destroyed && g.transform.parent == null && !g.keep) DestroyNow(g);
             Application.loadedLevelName = name;
+            Write("Scene loaded: " + name);
             int first = objects.Count;
             building = true;
             try { scenes[name](); }
             finally { building = false; }
-            foreach (GameObject g in objects.Skip(first).ToArray()) if (g.activeInHierarchy) Activate(g);
+            foreach (GameObject g in objects.Skip(first).ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Activate(g);
         }
 
         /// <summary>Copies an object with its children; references inside the copy point into it.</summary>

@@ -109,6 +109,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c));
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         internal IEnumerable<GameObject> Hierarchy()
         {

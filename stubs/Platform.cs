@@ -45,6 +45,7 @@ namespace UnityEngine
     public static class Input
     {
         static bool held, wasHeld, down, up;
+        static Vector3 lastMouse;
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysThisFrame = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition;
@@ -75,6 +76,11 @@ namespace UnityEngine
             down = held && !wasHeld;
             up = !held && wasHeld;
             wasHeld = held;
+            // Off the editor the mouse stands for one finger on the touch screen.
+            if (!Application.isEditor)
+                touches = held || up ? new[] { new Touch { position = mousePosition, deltaPosition = mousePosition - lastMouse, tapCount = 1,
+                    phase = down ? TouchPhase.Began : up ? TouchPhase.Ended : mousePosition != lastMouse ? TouchPhase.Moved : TouchPhase.Stationary } } : new Touch[0];
+            lastMouse = mousePosition;
             keysThisFrame.Clear();
             keysThisFrame.UnionWith(keys);
             keys.Clear();
