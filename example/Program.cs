@@ -64,12 +64,14 @@ public static class Host
         Engine.Step();
     }
 
-    /// <summary>A uGUI button or event trigger: calls the method (or sets the field) on the object.</summary>
+    /// <summary>A uGUI button or event trigger: calls the method (or sets the field) on the object.
+    /// A hidden object only takes the object's own calls, such as SetActive.</summary>
     static void Click(string name, string member, string arg)
     {
-        GameObject g = Find(name);
-        if (g == null) { Say($"No active object '{name}'"); return; }
-        foreach (object target in g.GetComponents<Component>().Cast<object>().Append(g))
+        GameObject g = Find(name) ?? Engine.Objects.FirstOrDefault(o => o.name == name);
+        if (g == null) { Say($"No object '{name}'"); return; }
+        object[] targets = g.activeInHierarchy ? g.GetComponents<Component>().Cast<object>().Append(g).ToArray() : new object[] { g };
+        foreach (object target in targets)
         {
             MethodInfo m = target.GetType().GetMethods().FirstOrDefault(x => x.Name == member && x.GetParameters().Length == (arg == null ? 0 : 1));
             FieldInfo f = target.GetType().GetField(member);
@@ -113,7 +115,7 @@ public static class Host
         foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
         {
             GUITexture tex = g.GetComponent<GUITexture>();
-            if (tex && g.name != "Fade") Say(tex.enabled ? $"  texture {g.name} {tex.pixelInset}" : $"  texture {g.name} off");
+            if (tex && g.name != "Fade") Say($"  texture {g.name} " + (!tex.enabled ? "off" : tex.pixelInset.width > 0 ? tex.pixelInset.ToString() : "on"));
             if (g.GetComponent<GUIText>() is GUIText label && label.text != "") Say($"  text {g.name}: {label.text}");
             if (g.GetComponent<Text>() is Text text) Say($"  text {g.name}: {text.text}");
             if (g.GetComponent<Slider>() is Slider slider) Say($"  slider {g.name}: {slider.value}");

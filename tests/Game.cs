@@ -15,7 +15,7 @@ public class Game : IDisposable
     {
         Engine.output = null;
         Host.Boot(folder, android);
-        Do("wait 0.1");
+        Do("wait 1.2");
         if (scene != null) { Application.LoadLevel(scene); Do("wait 1.2"); }
     }
 
