@@ -84,7 +84,7 @@ public static class Host
             catch (TargetInvocationException e) { Say($"Exception: {e.InnerException.GetType().Name}: {e.InnerException.Message}"); }
             return;
         }
-        Say($"'{name}' has no {member}");
+        Say(g.activeInHierarchy ? $"'{name}' has no {member}" : $"'{name}' is hidden");
     }
 
     static object Value(string s, Type t) => t == typeof(string) ? s : Convert.ChangeType(s, t, CultureInfo.InvariantCulture);

@@ -212,10 +212,10 @@ public static class Scenes
         overlayCamera.AddComponent<Camera>();
         overlayCamera.AddComponent<CameraFieldOfView>();
 
-        GameObject gun = Obj("Gun", camera.transform, "Gun", 0.2f, -0.2f, 0.4f);
+        GameObject gun = Obj("Gun", camera.transform, "Gun", 0.1f, -0.25f, 0.4f);
         gun.layer = 13;
         var type = gun.AddComponent<GunType>();
-        type.damage = 25; type.effectiveRange = 100; type.rateOfFire = 600; type.numberOfCharges = 30; type.rechargeSpeed = 1.5f; type.recoil = 1;
+        type.damage = 25; type.effectiveRange = 100; type.rateOfFire = 600; type.numberOfCharges = 30; type.rechargeSpeed = 1.5f; type.recoil = 0.2f;
         var sway = gun.AddComponent<GunMove>();
         sway.hardness = 0.3f; sway.moveHardness = 1;
         var shoot = gun.AddComponent<ShootController>();
@@ -380,8 +380,8 @@ public static class Scenes
         ai.maxPointDist = 0.5f; ai.attackDistance = 1.5f; ai.attackSpeed = 2; ai.dmg = 25;
         ai.minHearingDistance = 8; ai.seeDistance = 10; ai.maxSeeAngle = 60; ai.HP = 100; ai.camTexDamage = screenBlood;
         Obj("ZombieMesh", zombie.transform);
-        BodyPart("Torso", zombie.transform, 1.2f, 0.4f, 34);
-        BodyPart("Head", zombie.transform, 1.7f, 0.2f, 100);
+        BodyPart("Torso", zombie.transform, 1.2f, 0.5f, 34);
+        BodyPart("Head", zombie.transform, 1.8f, 0.2f, 100);
     }
 
     static void BodyPart(string name, Transform zombie, float height, float radius, int damage)
