@@ -124,7 +124,11 @@ public static class Host
         }
         foreach (string s in GUILayout.Shown) Say("  gui " + s);
         if (CharacterMainCotroll.Instance)
-            Say($"  player HP {CharacterMainCotroll.Instance.playerHP} at {CharacterMainCotroll.Instance.transform.position}");
+        {
+            Transform player = CharacterMainCotroll.Instance.transform, cam = GameObject.FindGameObjectWithTag("Cam").transform;
+            Say($"  player HP {CharacterMainCotroll.Instance.playerHP} at {player.position}, turned {player.rotation.eulerAngles.y:F0}, " +
+                $"pitch {cam.localRotation.eulerAngles.x:F0}, field of view {cam.GetComponentInChildren<Camera>().fieldOfView:F0}");
+        }
         if (ShootController.Instance)
             Say($"  ammo {ShootController.Instance.currenChargeCount}/{ShootController.Instance.maxCharges}");
     }

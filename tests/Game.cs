@@ -14,6 +14,7 @@ public class Game : IDisposable
     public Game(string scene = null, bool android = false)
     {
         Engine.output = null;
+        UIJoystick.joyButtonsValue = 0;
         Host.Boot(folder, android);
         Do("wait 1.2");
         if (scene != null) { Application.LoadLevel(scene); Do("wait 1.2"); }
