@@ -2,6 +2,9 @@
 // GUI. Nothing is drawn or heard: clips and sounds only keep their time, as the scripts read it.
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine
 {
@@ -111,7 +114,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        float playingUntil;
+        internal float startsAt, playingUntil;
         public AudioClip clip;
         public float volume = 1;
         public float pitch = 1;
@@ -121,7 +124,12 @@ namespace UnityEngine
 
         public bool isPlaying => Time.realtimeSinceStartup < playingUntil;
         public void Play() => PlayDelayed(0);
-        public void PlayDelayed(float delay) => playingUntil = clip == null ? 0 : Time.realtimeSinceStartup + delay + clip.length;
+        // Playing from the call on, the delay included, as the engine reports it.
+        public void PlayDelayed(float delay)
+        {
+            startsAt = Time.realtimeSinceStartup + delay;
+            playingUntil = clip == null ? 0 : startsAt + clip.length;
+        }
         public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
         public void Stop() => playingUntil = 0;
     }
