@@ -379,7 +379,9 @@ public static class Scenes
         ai.sounds = new[] { Clip("moan", 2), Clip("roar", 2), Clip("attack1"), Clip("attack2"), Clip("death1"), Clip("death2") };
         ai.maxPointDist = 0.5f; ai.attackDistance = 1.5f; ai.attackSpeed = 2; ai.dmg = 25;
         ai.minHearingDistance = 8; ai.seeDistance = 10; ai.maxSeeAngle = 60; ai.HP = 100; ai.camTexDamage = screenBlood;
-        Obj("ZombieMesh", zombie.transform);
+        GameObject mesh = Obj("ZombieMesh", zombie.transform);
+        mesh.AddComponent<Renderer>();
+        mesh.AddComponent<RandomTexture>().tex = new[] { new Texture(), new Texture() };
         BodyPart("Torso", zombie.transform, 1.2f, 0.5f, 34);
         BodyPart("Head", zombie.transform, 1.8f, 0.2f, 100);
     }
