@@ -142,9 +142,8 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         float playingUntil;
-        public float duration = 0.5f;
         public bool isPlaying => Time.time < playingUntil;
-        public void Play() => playingUntil = Time.time + duration;
+        public void Play() => playingUntil = Time.time + 0.5f;
     }
 
     public class Texture : Object { }
@@ -170,7 +169,6 @@ namespace UnityEngine
     {
         public Rect pixelInset;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Texture texture;
     }
 
     public class GUIText : Behaviour

@@ -29,7 +29,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object other ? this == other : o == null && !this;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => objectName ?? GetType().Name;
 
         public static void Destroy(Object o) { if (o) Engine.pendingDestroy.Add(o); }
 

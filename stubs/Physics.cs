@@ -96,7 +96,7 @@ namespace UnityEngine
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public Vector3 destination { get; private set; }
+        Vector3 destination;
         bool hasPath;
 
         public bool SetDestination(Vector3 target) { destination = target; hasPath = true; return true; }

@@ -30,7 +30,7 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None, Escape, Menu, Return, Space }
+    public enum KeyCode { None, Escape, Menu }
 
     public struct Touch
     {
