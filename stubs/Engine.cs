@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -54,10 +53,9 @@ namespace UnityEngine
         public static void Start(string scene) { pendingScene = scene; LoadPending(); }
 
         /// <summary>Keeps an object out of the scene, as a prefab to instantiate.</summary>
-        public static GameObject Prefab(GameObject g)
+        public static void Prefab(GameObject g)
         {
-            foreach (GameObject part in g.Hierarchy()) { objects.Remove(part); part.isPrefab = true; }
-            return g;
+            foreach (GameObject part in g.Hierarchy()) objects.Remove(part);
         }
 
         public static void Run(float seconds)

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -62,7 +61,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool keep, isPrefab, activeSelfValue = true;
+        internal bool keep, activeSelfValue = true;
         public Transform transform { get; internal set; }
         public string tag = "Untagged";
         public int layer;

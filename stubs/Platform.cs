@@ -14,8 +14,8 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float fixedDeltaTime => 0.02f;
-        public static int frameCount { get; private set; }
+        internal static float fixedDeltaTime => 0.02f;
+        internal static int frameCount { get; private set; }
 
         internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; realtimeSinceStartup = 0; frameCount = 0; }
 
