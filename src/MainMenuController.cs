@@ -80,9 +80,6 @@ public class MainMenuController : MonoBehaviour {
 							if(PlayerPrefs.GetString("SavedLevel") != string.Empty)
 							{
 								menuState = "new";
-                                // Charges are reset even before confirmation is given.
-                                PlayerPrefs.SetInt("CurrentCharges", 30);
-                                PlayerPrefs.SetInt("MaxCharges", 0);
 							}
 							else
 							{

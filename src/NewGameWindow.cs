@@ -26,8 +26,8 @@ public class NewGameWindow : MonoBehaviour {
 		{
 			if(RectChek(yesButton.pixelInset, touch.position) && touch.phase == TouchPhase.Began)
 			{
-				// Clearing SavedLevel makes the main menu treat progress as absent.
-				PlayerPrefs.SetString("SavedLevel", string.Empty);
+				// Deleting SavedLevel makes both main menus treat progress as absent.
+				PlayerPrefs.DeleteKey("SavedLevel");
                 PlayerPrefs.SetInt("CurrentCharges", 30);
                 PlayerPrefs.SetInt("MaxCharges", 0);
 				PlayerPrefs.SetString("IsEnded","False");			

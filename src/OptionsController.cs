@@ -38,15 +38,18 @@ public class OptionsController : MonoBehaviour {
 	{
 
 		emulator = GameObject.FindGameObjectWithTag("MouseTouchEmulator").GetComponent<MouseTouchEmulator>();
-		// Both sliders start active, so finger 0 can drag them before touching a handle.
-		controlSliderIsActive = true;
-		volumeSliderIsActive = true;
+		// A drag starts only on a touch that begins on a slider's handle.
+		controlSliderIsActive = false;
+		volumeSliderIsActive = false;
 		_audio = GameObject.FindGameObjectWithTag("Audio").GetComponent<AudioSource>();
 		settings = GameObject.FindGameObjectWithTag("Settings").GetComponent<LoadSettings>();
 	}
 	
 	void Update () 
 	{
+		// The handles and their values follow posX, which the menus set from the saved values.
+		SliderPosLimit(controlSliderGUI, 0);
+		SliderPosLimit(volumeSliderGUI, 0);
 		foreach(MouseTouch touch in emulator.touches)
 		{
 			if(RectChek(applyField.pixelInset, touch.position) && touch.phase == TouchPhase.Began)

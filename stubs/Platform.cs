@@ -148,6 +148,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) => values[key] = value;
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
+        public static void DeleteKey(string key) => values.Remove(key);
 
         /// <summary>Every key with its value, for the host's prefs command.</summary>
         public static IEnumerable<string> Lines => values.OrderBy(p => p.Key).Select(p => p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture));

@@ -13,6 +13,7 @@ public class MenuTests
         Assert.Equal(0, ShootController.Instance.maxCharges);
 
         PlayerPrefs.SetString("SavedLevel", "2");
+        PlayerPrefs.SetInt("MaxCharges", 60);
         game.Do("key Escape", "wait 0.1");
         game.Do(Game.Tap("MainMenuButton"), "wait 0.1");
         game.Do(Game.Tap("YesButton"), "wait 1.5");
@@ -21,10 +22,12 @@ public class MenuTests
         game.Do(Game.Tap("NoButton"), "wait 0.1");
         Assert.Null(Game.Find("NewGameWindow"));
         Assert.Equal("mainMenu", Application.loadedLevelName);
+        Assert.Equal(60, PlayerPrefs.GetInt("MaxCharges", 0));
         game.Do(Game.Tap("NewGameButton"), "wait 0.1");
         game.Do(Game.Tap("YesButton"), "wait 1.5");
         Assert.Equal("1", Application.loadedLevelName);
-        Assert.Equal("", PlayerPrefs.GetString("SavedLevel"));
+        Assert.Equal("1", PlayerPrefs.GetString("SavedLevel", "1"));
+        Assert.Equal(0, ShootController.Instance.maxCharges);
     }
 
     [Fact]
@@ -47,7 +50,7 @@ public class MenuTests
     public void OptionsWindowAppliesOrCancels()
     {
         using var game = new Game();
-        game.Do(Game.Tap("OptionsButton"), "wait 0.1", "tap 700 450");
+        game.Do(Game.Tap("OptionsButton"), "wait 0.1");
         Rect handle = Game.Get<GUITexture>("ControlSlider").pixelInset;
         game.Do($"press {handle.center.x} {handle.center.y}", "move 40 0", "move 40 0", "release");
         game.Do(Game.Tap("SoundField"), Game.Tap("AlternativeField"));
@@ -55,6 +58,7 @@ public class MenuTests
         game.Do(Game.Tap("ApplyButton"), "wait 0.1");
         Assert.Null(Game.Find("OptionsWindow"));
         Assert.Equal(0.91f, PlayerPrefs.GetFloat("Control"), 2);
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("Volume"));
         Assert.Equal("False", PlayerPrefs.GetString("Sound"));
         Assert.Equal("True", PlayerPrefs.GetString("Alternative"));
         Assert.Equal("False", PlayerPrefs.GetString("Classic"));
