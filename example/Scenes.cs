@@ -313,13 +313,6 @@ public static class Scenes
         pause.gameMenu.SetActive(false);
         Obj("Admob", tag: "Admob").AddComponent<AdmobCreator>();
 
-        // The uGUI pause menu
-        GameObject pausePanel = UI("PausePanel", null);
-        pausePanel.SetActive(false);
-        var gameMenu = Obj("GameMenuUI").AddComponent<GameMenu>();
-        gameMenu.onOpen.AddListener(() => pausePanel.SetActive(true));
-        gameMenu.onClose.AddListener(() => pausePanel.SetActive(false));
-
         // The dead screen
         GameObject dead = Obj("DeadScreen", tag: "DeadScreen");
         GameObject deadPanel = UI("DeadPanel", dead.transform);

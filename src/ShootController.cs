@@ -159,6 +159,7 @@ public class ShootController : MonoBehaviour {
 		}
 		//Обновление количества патронов
 		textMaxCharges.text = "/"+maxCharges;
+		textCurrentCharges.text = currenChargeCount.ToString();
 	}
 
 	//Кнопка перезарядки

@@ -23,6 +23,7 @@ public class PauseAndDeviceTests
         Assert.Null(Game.Find("DeadPanel"));
         Assert.Equal(100, CharacterMainCotroll.Instance.playerHP);
         Assert.Equal(30, ShootController.Instance.currenChargeCount);
+        Assert.Equal("30", Game.Get<UnityEngine.UI.Text>("GunCurrentCharges").text);
         Assert.Equal(2, PlayerPrefs.GetInt("brains", 5));
 
         CharacterMainCotroll.Instance.playerHP = 25;
@@ -61,27 +62,11 @@ public class PauseAndDeviceTests
         Assert.True(Game.Get<GUITexture>("ShootButton").pixelInset.x < 400);
 
         game.Do("key Escape", "wait 0.1");
+        Assert.Equal(0, Time.timeScale);
         game.Do(Game.Tap("MainMenuButton"), "wait 0.1");
         game.Do(Game.Tap("YesButton"), "wait 1.5");
         Assert.Equal("mainMenu", Application.loadedLevelName);
         Assert.Equal(1, Time.timeScale);
-    }
-
-    [Fact]
-    public void UguiPauseMenuTogglesWithEscape()
-    {
-        using var game = new Game("1");
-        var menu = Game.Get<GameMenu>("GameMenuUI");
-        int opened = 0, closed = 0;
-        menu.onOpen.AddListener(() => opened++);
-        menu.onClose.AddListener(() => closed++);
-        game.Do("key Escape");
-        Assert.NotNull(Game.Find("PausePanel"));
-        Assert.Equal(0, Time.timeScale);
-        game.Do("key Escape", "wait 0.1");
-        Assert.Null(Game.Find("PausePanel"));
-        Assert.Equal(1, Time.timeScale);
-        Assert.Equal((1, 1), (opened, closed));
     }
 
     [Fact]
