@@ -7,12 +7,10 @@ public class MedicalBox : MonoBehaviour {
 	public int addHP;
 
 	void OnTriggerEnter(Collider other){
-		// Reads HP before checking the tag, so any collider without CharacterMainCotroll throws
-		// here.
+		if (other.gameObject.tag == "Player") {
 		int _hp = other.gameObject.GetComponent<CharacterMainCotroll>().playerHP;
 		//Если количество хп меньше 100, то добавляем
 		if(_hp < 100){
-		if (other.gameObject.tag == "Player") {
 			int hp = _hp + addHP;
 			// Health is capped at 100; the box is only used when HP is below 100.
 			if (hp < 100){

@@ -154,7 +154,7 @@ public class ShootController : MonoBehaviour {
 			RechargeGun();
 		}
 		//При перезарядке вызываем функцию перезарядки
-		if (!isReloaded) {
+		else if (!isReloaded) {
 			RechargeGun();
 		}
 		//Обновление количества патронов

@@ -80,6 +80,10 @@ public class GameplayTests
         game.Do(Game.Press("ShootButton"), "wait 4", "release", "wait 2");
         Assert.Equal(10, ShootController.Instance.currenChargeCount);
         Assert.Equal(0, ShootController.Instance.maxCharges);
+
+        ShootController.Instance.currenChargeCount = 0; ShootController.Instance.maxCharges = 30;
+        game.Do(Game.Tap("ReloadButton"), "wait 1");
+        Assert.Equal(0, ShootController.Instance.currenChargeCount);
     }
 
     [Fact]
@@ -144,6 +148,12 @@ public class GameplayTests
         using var game = new Game("1");
         ShootController.Instance.maxCharges = 250;
         CharacterMainCotroll.Instance.playerHP = 80;
+        Transform zombie = Game.Find("Zombie").transform;
+        Vector3 patrol = zombie.position;
+        zombie.position = Game.Find("MedicalBox").transform.position;
+        game.Do("wait 0.1");
+        zombie.position = patrol;
+        Assert.False(Game.Logged("Exception"));
         game.Do("click Joystick OnJoyButtonDown True", "wait 2", "click Joystick OnJoyButtonUp True");
         Assert.Equal(260, ShootController.Instance.maxCharges);
         Assert.Equal(100, CharacterMainCotroll.Instance.playerHP);
