@@ -18,7 +18,7 @@ public class Brains : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (Instance)
+        if (Instance == this)
             Instance = null;
     }
 

@@ -94,10 +94,8 @@ public class GUIButton : MonoBehaviour
                 this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
                 this.parrentPos.UpdateGUI();
                 this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
-                // Unlike Update this subtracts an extra 20 pixels, so on the next frame Update
-                // moves the shoot button 20 pixels back.
-                base.guiTexture.pixelInset = new Rect((float)Screen.width - this.pos.x - this.scale.x - 20f, this.pos.y, this.scale.x, this.scale.y);
+                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale + this.relativePosX * (float)Screen.width, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
+                base.guiTexture.pixelInset = new Rect((float)Screen.width - this.pos.x - this.scale.x, this.pos.y, this.scale.x, this.scale.y);
             }
             if (this.isReload)
             {

@@ -36,7 +36,9 @@ public class PlayerDamageTextureController : MonoBehaviour
 	
 	void OnGUI()
 	{
-		_time += Time.deltaTime;
+		// OnGUI runs for several events a frame; the timer counts the one repaint.
+		if (Event.current.type == EventType.Repaint)
+			_time += Time.deltaTime;
 		
 		// Alpha drops linearly to 0 at timeLive, scaled by timeLive/100; e.g. timeLive 2 starts at
 		// alpha 0.04.

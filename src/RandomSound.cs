@@ -6,7 +6,7 @@ public class RandomSound : MonoBehaviour {
 	//Массив звуков
 	public AudioClip[] sounds;
 	//Вспомагательные переменные для определени звукаа
-	private int lastNum;
+	private static int lastNum = -1;
 	private int currentNum;
 	//Максимальное количество звуков
 	private int maxSounds;
@@ -14,7 +14,6 @@ public class RandomSound : MonoBehaviour {
 	void Start () {
 		maxSounds = sounds.Length;
 		// Rerolls so the same clip does not play twice in a row when there are at least two clips.
-		// lastNum is new for each instance, so in practice this only skips index 0.
 		do{
 			currentNum = Random.Range(0,maxSounds);
 		}while (maxSounds > 1 && currentNum.Equals(lastNum));//Проверяем, не последний ли звук было воспроизведен

@@ -190,6 +190,15 @@ namespace UnityEngine
         public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { }
     }
 
+    /// <summary>The event OnGUI runs for: the stand-in's one GUI pass a frame is the repaint.</summary>
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type = EventType.Repaint;
+    }
+
+    public enum EventType { Repaint }
+
     /// <summary>Buttons are pressed by the host; labels and buttons drawn are kept for it to show.</summary>
     public static class GUILayout
     {
