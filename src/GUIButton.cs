@@ -45,10 +45,10 @@ public class GUIButton : MonoBehaviour
                 this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
                 // Only the shoot button adds relativePosX times the screen width, and the result
                 // is mirrored below, so posX counts inward from the right edge.
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale + this.relativePosX * (float)Screen.width, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
+                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale + this.relativePosX * Screen.width, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
                 // Mirrors across the screen: x = width - pos.x - scale.x, so the rect's right edge
                 // sits pos.x pixels from the right.
-                base.guiTexture.pixelInset = new Rect((float)Screen.width - this.pos.x - this.scale.x, this.pos.y, this.scale.x, this.scale.y);
+                base.guiTexture.pixelInset = new Rect(Screen.width - this.pos.x - this.scale.x, this.pos.y, this.scale.x, this.scale.y);
             }
             if (this.isReload)
             {
@@ -94,8 +94,8 @@ public class GUIButton : MonoBehaviour
                 this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
                 this.parrentPos.UpdateGUI();
                 this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale + this.relativePosX * (float)Screen.width, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
-                base.guiTexture.pixelInset = new Rect((float)Screen.width - this.pos.x - this.scale.x, this.pos.y, this.scale.x, this.scale.y);
+                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale + this.relativePosX * Screen.width, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
+                base.guiTexture.pixelInset = new Rect(Screen.width - this.pos.x - this.scale.x, this.pos.y, this.scale.x, this.scale.y);
             }
             if (this.isReload)
             {

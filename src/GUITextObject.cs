@@ -24,30 +24,30 @@ public class GUITextObject : MonoBehaviour
     {
         if (this.center)
         {
-            this.pos = new Vector2((float)(Screen.width / 2) + this.posX + (float)Screen.width * this.relativePosX, (float)(Screen.height / 2) + this.posY + (float)Screen.height * this.relativePosY);
+            this.pos = new Vector2(Screen.width / 2 + this.posX + Screen.width * this.relativePosX, Screen.height / 2 + this.posY + Screen.height * this.relativePosY);
         }
         else if (this.leftDown)
         {
-            this.pos = new Vector2(this.posX + (float)Screen.width * this.relativePosX, this.posY + (float)Screen.height * this.relativePosY);
+            this.pos = new Vector2(this.posX + Screen.width * this.relativePosX, this.posY + Screen.height * this.relativePosY);
         }
         else if (this.leftUp)
         {
             // Top anchors add the full screen height, so posY and relativePosY are normally
             // negative to move down.
-            this.pos = new Vector2(this.posX + (float)Screen.width * this.relativePosX, (float)Screen.height + (this.posY + (float)Screen.height * this.relativePosY));
+            this.pos = new Vector2(this.posX + Screen.width * this.relativePosX, Screen.height + (this.posY + Screen.height * this.relativePosY));
         }
         else if (this.rightUp)
         {
-            this.pos = new Vector2((float)Screen.width + (this.posX + (float)Screen.width * this.relativePosX), (float)Screen.height + (this.posY + (float)Screen.height * this.relativePosY));
+            this.pos = new Vector2(Screen.width + (this.posX + Screen.width * this.relativePosX), Screen.height + (this.posY + Screen.height * this.relativePosY));
         }
         else if (this.rightDown)
         {
-            this.pos = new Vector2((float)Screen.width + (this.posX + (float)Screen.width * this.relativePosX), this.posY + (float)Screen.height * this.relativePosY);
+            this.pos = new Vector2(Screen.width + (this.posX + Screen.width * this.relativePosX), this.posY + Screen.height * this.relativePosY);
         }
         base.guiText.pixelOffset = this.pos;
         // Integer division: e.g. fontSize 16 gives 320/16 = 20, and height 800 gives 40. fontSize
         // must be nonzero and at most 320, otherwise the division throws.
-        base.guiText.fontSize = Mathf.FloorToInt((float)(Screen.height / (320 / this.fontSize)));
+        base.guiText.fontSize = Mathf.FloorToInt(Screen.height / (320 / this.fontSize));
     }
 
     public void SetText(string text)

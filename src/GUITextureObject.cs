@@ -32,31 +32,31 @@ public class GUITextureObject : MonoBehaviour
         {
             // Both width and height scale with screen height, which keeps the aspect ratio fixed
             // across screen widths.
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
             // The centre anchor scales relativePosX by screen height, but the other anchors scale
             // it by screen width.
-            this.pos = new Vector2((float)(Screen.width / 2) + this.posX + (float)Screen.height * this.relativePosX, (float)(Screen.height / 2) + this.posY + (float)Screen.height * this.relativePosY) - this.scale / 2f;
+            this.pos = new Vector2(Screen.width / 2 + this.posX + Screen.height * this.relativePosX, Screen.height / 2 + this.posY + Screen.height * this.relativePosY) - this.scale / 2f;
         }
         else if (this.leftDown)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2(this.posX + (float)Screen.width * this.relativePosX, this.posY + (float)Screen.height * this.relativePosY) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(this.posX + Screen.width * this.relativePosX, this.posY + Screen.height * this.relativePosY) - this.scale / 2f;
         }
         else if (this.leftUp)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
             // Half the size is subtracted, so pos marks the texture's centre, not its corner.
-            this.pos = new Vector2(this.posX + (float)Screen.width * this.relativePosX, (float)Screen.height + (this.posY + (float)Screen.height * this.relativePosY)) - this.scale / 2f;
+            this.pos = new Vector2(this.posX + Screen.width * this.relativePosX, Screen.height + (this.posY + Screen.height * this.relativePosY)) - this.scale / 2f;
         }
         else if (this.rightUp)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2((float)Screen.width + (this.posX + (float)Screen.width * this.relativePosX), (float)Screen.height + (this.posY + (float)Screen.height * this.relativePosY)) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(Screen.width + (this.posX + Screen.width * this.relativePosX), Screen.height + (this.posY + Screen.height * this.relativePosY)) - this.scale / 2f;
         }
         else if (this.rightDown)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2((float)Screen.width + (this.posX + (float)Screen.width * this.relativePosX), this.posY + (float)Screen.height * this.relativePosY) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(Screen.width + (this.posX + Screen.width * this.relativePosX), this.posY + Screen.height * this.relativePosY) - this.scale / 2f;
         }
         // With no anchor flag set, pos and scale stay zero and the texture collapses to an empty
         // rect.
@@ -70,28 +70,28 @@ public class GUITextureObject : MonoBehaviour
     {
         if (this.center)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2((float)(Screen.width / 2) + this.posX + (float)Screen.height * this.relativePosX, (float)(Screen.height / 2) + this.posY + (float)Screen.height * this.relativePosY) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(Screen.width / 2 + this.posX + Screen.height * this.relativePosX, Screen.height / 2 + this.posY + Screen.height * this.relativePosY) - this.scale / 2f;
         }
         else if (this.leftDown)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2(this.posX + (float)Screen.width * this.relativePosX, this.posY + (float)Screen.height * this.relativePosY) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(this.posX + Screen.width * this.relativePosX, this.posY + Screen.height * this.relativePosY) - this.scale / 2f;
         }
         else if (this.leftUp)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2(this.posX + (float)Screen.width * this.relativePosX, (float)Screen.height + (this.posY + (float)Screen.height * this.relativePosY)) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(this.posX + Screen.width * this.relativePosX, Screen.height + (this.posY + Screen.height * this.relativePosY)) - this.scale / 2f;
         }
         else if (this.rightUp)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2((float)Screen.width + (this.posX + (float)Screen.width * this.relativePosX), (float)Screen.height + (this.posY + (float)Screen.height * this.relativePosY)) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(Screen.width + (this.posX + Screen.width * this.relativePosX), Screen.height + (this.posY + Screen.height * this.relativePosY)) - this.scale / 2f;
         }
         else if (this.rightDown)
         {
-            this.scale = new Vector2(this.scaleX + (float)Screen.height * this.relativeScaleX, this.scaleY + (float)Screen.height * this.relativeScaleY);
-            this.pos = new Vector2((float)Screen.width + (this.posX + (float)Screen.width * this.relativePosX), this.posY + (float)Screen.height * this.relativePosY) - this.scale / 2f;
+            this.scale = new Vector2(this.scaleX + Screen.height * this.relativeScaleX, this.scaleY + Screen.height * this.relativeScaleY);
+            this.pos = new Vector2(Screen.width + (this.posX + Screen.width * this.relativePosX), this.posY + Screen.height * this.relativePosY) - this.scale / 2f;
         }
         base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
     }

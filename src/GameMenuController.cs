@@ -103,7 +103,7 @@ public class GameMenuController : MonoBehaviour
                             // sliderRange is about 1/4.92 of the height (65 px at 320), so a
                             // stored 0..1 preference maps to posX in -sliderRange..+sliderRange;
                             // e.g. 0.5 gives 0.
-                            float sliderRange = (float)Screen.height / 4.923077f;
+                            float sliderRange = Screen.height / 4.923077f;
                             this.optionWindow.GetComponent<OptionsController>().controlSliderGUI.posX = sliderRange * 2f * PlayerPrefs.GetFloat("Control") - sliderRange;
                             this.optionWindow.GetComponent<OptionsController>().volumeSliderGUI.posX = sliderRange * 2f * PlayerPrefs.GetFloat("Volume") - sliderRange;
                             this.optionWindow.GetComponent<OptionsController>().enableSoundField.gameObject.transform.GetChild(0).GetComponent<GUITexture>().enabled = PlayerPrefs.GetString("Sound").Equals("True");

@@ -33,19 +33,19 @@ public class HearController : MonoBehaviour
             this.targetValue = Mathf.Abs(this.gui.moveVector.z);
         }
         // Values of 40 or more leave the previous sprite in place.
-        if ((this.targetValue < 10f))
+        if (this.targetValue < 10f)
         {
             this.image.sprite = this.icons[0];
         }
-        else if ((this.targetValue < 20f))
+        else if (this.targetValue < 20f)
         {
             this.image.sprite = this.icons[1];
         }
-        else if ((this.targetValue < 30f))
+        else if (this.targetValue < 30f)
         {
             this.image.sprite = this.icons[2];
         }
-        else if ((this.targetValue < 40f))
+        else if (this.targetValue < 40f)
         {
             this.image.sprite = this.icons[3];
         }

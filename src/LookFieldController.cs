@@ -37,7 +37,7 @@ public class LookFieldController : MonoBehaviour, IDragHandler, IEndDragHandler 
 		controller.deltaLookVector = -(eventData.delta / scale) * 450 * sensScale;
 			
 		// currentLook keeps accumulating across drags and is never reset here.
-		controller.lookUpdatePosition = ((Vector2)(currentLook / scale * 450));
+		controller.lookUpdatePosition = currentLook / scale * 450;
 
 
 	}
