@@ -19,7 +19,7 @@ public class GUIButton : MonoBehaviour
     private Vector2 scale;
     public float allScale;
     public float currentValue;
-    private GUIButtonsController parrentPos;
+    private GUIButtonsController parentController;
     public bool isShoot;
     public bool isReload;
     public bool isSnipe;
@@ -40,44 +40,44 @@ public class GUIButton : MonoBehaviour
             {
                 // The parent is re-laid out first so its allScale and parrentPos match the current
                 // screen before they are read.
-                this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-                this.parrentPos.UpdateGUI();
-                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
+                this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+                this.parentController.UpdateGUI();
+                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
                 // Only the shoot button adds relativePosX times the screen width, and the result
                 // is mirrored below, so posX counts inward from the right edge.
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale + this.relativePosX * Screen.width, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
+                this.pos = new Vector2(this.parentController.parrentPos.x + this.posX * this.parentController.allScale + this.relativePosX * Screen.width, this.parentController.parrentPos.y + this.posY * this.parentController.allScale) - this.scale / 2f;
                 // Mirrors across the screen: x = width - pos.x - scale.x, so the rect's right edge
                 // sits pos.x pixels from the right.
                 base.guiTexture.pixelInset = new Rect(Screen.width - this.pos.x - this.scale.x, this.pos.y, this.scale.x, this.scale.y);
             }
             if (this.isReload)
             {
-                this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-                this.parrentPos.UpdateGUI();
-                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
+                this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+                this.parentController.UpdateGUI();
+                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
                 // Reload ignores posX/posY and sits a fixed 90, 80 units from the parent centre,
                 // scaled by the parent's allScale.
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + 90f * this.parrentPos.allScale, this.parrentPos.parrentPos.y + 80f * this.parrentPos.allScale) - this.scale / 2f;
+                this.pos = new Vector2(this.parentController.parrentPos.x + 90f * this.parentController.allScale, this.parentController.parrentPos.y + 80f * this.parentController.allScale) - this.scale / 2f;
                 base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
             }
             if (this.isSnipe)
             {
-                this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-                this.parrentPos.UpdateGUI();
-                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
+                this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+                this.parentController.UpdateGUI();
+                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
                 // Snipe sits straight above the parent centre at 130 scaled units; posX and posY
                 // are ignored.
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + 0f * this.parrentPos.allScale, this.parrentPos.parrentPos.y + 130f * this.parrentPos.allScale) - this.scale / 2f;
+                this.pos = new Vector2(this.parentController.parrentPos.x + 0f * this.parentController.allScale, this.parentController.parrentPos.y + 130f * this.parentController.allScale) - this.scale / 2f;
                 base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
             }
             // Classic mode returns here so the default layout below never overwrites a classic
             // placement.
             return;
         }
-        this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-        this.parrentPos.UpdateGUI();
-        this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
-        this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
+        this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+        this.parentController.UpdateGUI();
+        this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
+        this.pos = new Vector2(this.parentController.parrentPos.x + this.posX * this.parentController.allScale, this.parentController.parrentPos.y + this.posY * this.parentController.allScale) - this.scale / 2f;
         base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
     }
 
@@ -91,34 +91,34 @@ public class GUIButton : MonoBehaviour
         {
             if (this.isShoot)
             {
-                this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-                this.parrentPos.UpdateGUI();
-                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale + this.relativePosX * Screen.width, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
+                this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+                this.parentController.UpdateGUI();
+                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
+                this.pos = new Vector2(this.parentController.parrentPos.x + this.posX * this.parentController.allScale + this.relativePosX * Screen.width, this.parentController.parrentPos.y + this.posY * this.parentController.allScale) - this.scale / 2f;
                 base.guiTexture.pixelInset = new Rect(Screen.width - this.pos.x - this.scale.x, this.pos.y, this.scale.x, this.scale.y);
             }
             if (this.isReload)
             {
-                this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-                this.parrentPos.UpdateGUI();
-                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + 90f * this.parrentPos.allScale, this.parrentPos.parrentPos.y + 80f * this.parrentPos.allScale) - this.scale / 2f;
+                this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+                this.parentController.UpdateGUI();
+                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
+                this.pos = new Vector2(this.parentController.parrentPos.x + 90f * this.parentController.allScale, this.parentController.parrentPos.y + 80f * this.parentController.allScale) - this.scale / 2f;
                 base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
             }
             if (this.isSnipe)
             {
-                this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-                this.parrentPos.UpdateGUI();
-                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
-                this.pos = new Vector2(this.parrentPos.parrentPos.x + 0f * this.parrentPos.allScale, this.parrentPos.parrentPos.y + 130f * this.parrentPos.allScale) - this.scale / 2f;
+                this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+                this.parentController.UpdateGUI();
+                this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
+                this.pos = new Vector2(this.parentController.parrentPos.x + 0f * this.parentController.allScale, this.parentController.parrentPos.y + 130f * this.parentController.allScale) - this.scale / 2f;
                 base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
             }
             return;
         }
-        this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-        this.parrentPos.UpdateGUI();
-        this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
-        this.pos = new Vector2(this.parrentPos.parrentPos.x + this.posX * this.parrentPos.allScale, this.parrentPos.parrentPos.y + this.posY * this.parrentPos.allScale) - this.scale / 2f;
+        this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+        this.parentController.UpdateGUI();
+        this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
+        this.pos = new Vector2(this.parentController.parrentPos.x + this.posX * this.parentController.allScale, this.parentController.parrentPos.y + this.posY * this.parentController.allScale) - this.scale / 2f;
         base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
     }
 }

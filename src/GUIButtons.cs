@@ -18,15 +18,15 @@ public class GUIButtons : MonoBehaviour
     private Vector2 scale;
     public float allScale;
     public float currentValue;
-    private GUIButtonsController parrentPos;
+    private GUIButtonsController parentController;
 
     private void Start()
     {
-        this.parrentPos = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
-        this.parrentPos.UpdateGUI();
-        this.scale = new Vector2(this.scaleX, this.scaleY) * this.parrentPos.allScale * this.allScale;
+        this.parentController = (GUIButtonsController)base.transform.parent.GetComponent(typeof(GUIButtonsController));
+        this.parentController.UpdateGUI();
+        this.scale = new Vector2(this.scaleX, this.scaleY) * this.parentController.allScale * this.allScale;
         // posX/posY are not used; the texture is always centred on the parent centre.
-        this.pos = new Vector2(this.parrentPos.parrentPos.x, this.parrentPos.parrentPos.y) - this.scale / 2f;
+        this.pos = new Vector2(this.parentController.parrentPos.x, this.parentController.parrentPos.y) - this.scale / 2f;
         base.guiTexture.pixelInset = new Rect(this.pos.x, this.pos.y, this.scale.x, this.scale.y);
     }
 }
